@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Unity stores enum fields as ints, so append new values only.
+/// </summary>
+public enum EnvDetectorType{
+	ladybug, box, car  
+};

@@ -1,0 +1,10 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class EnvObjAnimation {
+
+	public GameObject envObj;
+	public GameObject[] bundleEff;
+	
+}

@@ -1,0 +1,108 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+
+/// <summary>
+/// Plays one object's clips, particle bursts and sounds, and falls back to an idle clip when
+/// nothing is playing.
+/// </summary>
+public class EnvObjectAnimationController : MonoBehaviour {
+	public Animation animationObj;
+	public ParticleEmitter[] effect;
+	/// <summary>
+	/// Static and keyed by emitter name, so emitters with the same name on two objects throw in
+	/// Add.
+	/// </summary>
+	public static Dictionary<string, ParticleEmitter> effectObj = new Dictionary<string, ParticleEmitter>();
+	
+	private int pstartFrame;
+	private int pduration;
+	private string effectType;	
+	
+	
+	public void Start(){
+		init();
+		
+		
+	}
+	
+	public void init(){
+		animationObj = this.GetComponentInChildren<Animation>();
+		if(effect.Length>0){
+			for(int i=0; i<effect.Length; i++){
+				effectObj.Add(effect[i].name, effect[i]);
+				
+			}			
+		}					
+		
+	}
+	
+	public void playAnimation(string animationName){
+		
+		animationObj.CrossFade(animationName);
+		
+		// Throws unless both the object name and the clip name exist in the loaded env data.
+		int particleTotalLength = GameController.envObjDataInfo[this.gameObject.name][animationName].envAnimationBundleParticleDataInfo.Length;
+		
+		if(particleTotalLength>0){
+			for(int i=0;i<particleTotalLength;i++){
+				
+				string particleName = GameController.envObjDataInfo[this.gameObject.name][animationName].envAnimationBundleParticleDataInfo[i].particleName;
+				if(effectObj.ContainsKey(particleName)){
+					// These fields are shared, so overlapping coroutines all read the values of
+					// the last match.
+					pstartFrame = GameController.envObjDataInfo[this.gameObject.name][animationName].envAnimationBundleParticleDataInfo[i].startFrame;
+					pduration = GameController.envObjDataInfo[this.gameObject.name][animationName].envAnimationBundleParticleDataInfo[i].duration;
+					effectType = GameController.envObjDataInfo[this.gameObject.name][animationName].envAnimationBundleParticleDataInfo[i].particleName;
+					
+					
+					// Starting a coroutine by string passes i to a method that takes no parameter.
+					StartCoroutine("playParticles", i);
+				}
+			}
+		}		
+		
+		string audioClipName = GameController.envObjDataInfo[this.gameObject.name][animationName].audioClip;	
+		if(audioClipName != string.Empty){
+			AudioController.PlayOneShot(audioClipName);
+		}
+		
+	}
+	
+	public void activeAnimation(){
+		int numOfPlayAnimation = GameController.envObjAnimationOwnData[this.gameObject.name].noOfPlayAnimation;
+		// The int overload excludes the max, so a count of 3 picks play0 to play2.
+		int randomNum = Random.Range(0,numOfPlayAnimation);
+		
+		playAnimation("play"+randomNum);
+	}
+	
+	public IEnumerator playParticles(){
+		// startFrame and duration are waited on as seconds rather than frames.
+		yield return new WaitForSeconds(pstartFrame);		
+		effectObj[effectType].emit = true;
+		
+		yield return new WaitForSeconds(pduration);
+		effectObj[effectType].emit = false;
+		
+	}
+	
+	public void idle(){
+		int numOfIdleAnimation = GameController.envObjAnimationOwnData[this.gameObject.name].noOfIdleAnimation;
+		int randomNum = Random.Range(0,numOfIdleAnimation);
+		
+		playAnimation("idle"+randomNum);
+	}
+	
+	
+	public void Update(){
+		
+		// Checks the legacy animation property, not the animationObj found in children.
+		if(!animation.isPlaying){	
+			idle();
+		}
+			
+	}
+	
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class InAppPurchaseInfo {
+    public string purchasePrice;
+    public int addCoins;
+}

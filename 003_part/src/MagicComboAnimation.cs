@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class MagicComboAnimation  {
+    public string animationClip;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MagicComboName  {
+    public string MagicComboComponentName;
+    public MagicComboAnimation[] magicComboAnimation;
+}

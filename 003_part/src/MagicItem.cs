@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MagicItem  {
+    public string itemName;
+    public int itemPrice;
+}

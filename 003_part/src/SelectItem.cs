@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SelectItem {
+    public string itemName;
+    public int itemPrice;
+}

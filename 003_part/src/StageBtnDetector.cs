@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class StageBtnDetector : GUI3D {
+
+	public StageBtn stageBtn;
+
+	public StageController stageController;
+
+    #region private function
+
+    void FingerBegin(FingerTouch fingerTouch) {
+        ClickButton();
+    }
+
+    void ClickButton() {
+        stageController.clickedBtn(stageBtn);
+
+        //prevent curtain sound effect
+        if(stageBtn != StageBtn.Curtain) {
+            AudioController.PlayOneShot(24);
+        }
+    }
+
+    void FingerEnd(FingerTouch fingerTouch) {
+        touchEndAction();
+    }
+
+    void touchEndAction() {
+
+    }
+
+    void FingerCancel() {
+        if (!Application.isEditor) {
+
+        }
+    }
+    #endregion
+}
