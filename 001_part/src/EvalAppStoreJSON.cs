@@ -1,27 +1,32 @@
 using UnityEngine;
+using System.Text.Json;
 
 [System.Serializable]
 public class EvalAppStoreJSON : MonoBehaviour
 {
     /// <summary>
-    /// Ignores both arguments and always returns the same string, whatever JSON or key is passed.
+    /// Returns the value of the key in the first result of an App Store lookup reply, or null.
     /// </summary>
     public static object evalAppStoreJson(string jsonText, string key)
     {
-        return "abc";
+        JsonElement results = JsonDocument.Parse(jsonText).RootElement.GetProperty("results");
+        JsonElement value;
+        if (results.GetArrayLength() == 0 || !results[0].TryGetProperty(key, out value))
+            return null;
+        return value.ValueKind == JsonValueKind.Number ? (object)value.GetDouble() : value.ToString();
     }
 
     public static string getIconURL(string jsonText)
     {
-        return "abc";
+        return (string)evalAppStoreJson(jsonText, "artworkUrl60");
     }
 
     /// <summary>
-    /// Always returns 0.1, regardless of input.
+    /// The price of the looked-up app.
     /// </summary>
     public static float getPrice(string jsonText)
     {
-        return 0.1f;
+        return System.Convert.ToSingle(evalAppStoreJson(jsonText, "price"));
     }
 
     public void Main()

@@ -15,13 +15,22 @@ public enum Platform
 {
 	IPhone,
 	IPad,
-	Android
+	Android,
+	iPhone = IPhone,
+	iOS = IPhone,
+	iOSTablet = IPad
 }
 
 public enum AppPricing
 {
 	FreeApp,
-	PayApp
+	PayApp,
+	FREE = FreeApp,
+	Pay = FreeApp,
+	GoldPrice = FreeApp,
+	Country = FreeApp,
+	FreePrice = PayApp,
+	World = PayApp
 }
 
 public enum RemoteNotificationType

@@ -6,11 +6,14 @@ public enum DialogType
 	/// ItemPage is zero, the default value of an unassigned DialogType.
 	/// </summary>
 	ItemPage,
+	GameDialog,
 	HideAll,
+	ItemPageDialog = ItemPage
 }
 
 public enum DialogMovementType
 {
 	MoveTo,
-	Hide
+	Hide,
+	SetActiveRecursively = Hide
 }

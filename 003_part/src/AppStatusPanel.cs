@@ -47,9 +47,8 @@ public class AppStatusPanel : MonoBehaviour
 		
 		int pageNum = 0;
 		
-		// Integer division: 12 buttons per page with 12 apps gives _maxPage 1, so an empty last
-		// page can be reached.
-		_maxPage = appData.Length / numButtonsPerPage;
+		// Index of the last page: 12 buttons per page with 12 apps gives _maxPage 0.
+		_maxPage = (appData.Length - 1) / numButtonsPerPage;
 		
 		_currentPage = Mathf.Clamp(_currentPage, 0, _maxPage);					// Set current page index to within max
 		

@@ -45,15 +45,14 @@ public class DefaultAppDataGenerator : MonoBehaviour {
 	[ContextMenu("2. Generate and REPLACE XML")]
 	public void genAndReplaceXML () {
 		
-		// Entries without a thumbnail stay null in the array that gets written out.
 		AppData[] ppData = new AppData[appDataFactor.Length];
 		
 		for (int i = 0; i < ppData.Length; i ++) {
 			
 			//assgin new AppData;
+			ppData[i] = appDataFactor[i].appData;
 			if (appDataFactor[i].thumbnail) {
 				
-				ppData[i] = appDataFactor[i].appData;
 				//convert from texture2D to byte data
 				appDataFactor[i].appData.thumbnailData = appDataFactor[i].thumbnail.EncodeToPNG();
 			}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 /// <summary>
-/// Sends detector taps on to per-type handling; every case currently does nothing.
+/// Sends detector taps on to the EnvAnimationController, which plays the tapped object.
 /// </summary>
 public class EnvInteractiveController : MonoBehaviour {
    
@@ -18,7 +18,7 @@ public class EnvInteractiveController : MonoBehaviour {
 	
 	void initRef()
 	{
-		//EnvAnimationController empty
+		envAnimationController = GetComponent<EnvAnimationController>();
 	}
 	
 	// clickedInteractiveBtn called in the InteractiveDetector
@@ -30,9 +30,9 @@ public class EnvInteractiveController : MonoBehaviour {
 		// _canClick is never changed here, so this check always passes.
 		if(_canClick){
 			switch(edt){
-			case EnvDetectorType.ladybug : break;
-			case EnvDetectorType.box : break;
-			case EnvDetectorType.car : break;
+			case EnvDetectorType.ladybug : envAnimationController.playAnimation("ladybug"); break;
+			case EnvDetectorType.box : envAnimationController.playAnimation("box"); break;
+			case EnvDetectorType.car : envAnimationController.playAnimation("car"); break;
 			}
 		}
 	}	

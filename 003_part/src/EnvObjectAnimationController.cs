@@ -11,8 +11,7 @@ public class EnvObjectAnimationController : MonoBehaviour {
 	public Animation animationObj;
 	public ParticleEmitter[] effect;
 	/// <summary>
-	/// Static and keyed by emitter name, so emitters with the same name on two objects throw in
-	/// Add.
+	/// Static and keyed by emitter name, so an emitter replaces an earlier one of the same name.
 	/// </summary>
 	public static Dictionary<string, ParticleEmitter> effectObj = new Dictionary<string, ParticleEmitter>();
 	
@@ -31,7 +30,7 @@ public class EnvObjectAnimationController : MonoBehaviour {
 		animationObj = this.GetComponentInChildren<Animation>();
 		if(effect.Length>0){
 			for(int i=0; i<effect.Length; i++){
-				effectObj.Add(effect[i].name, effect[i]);
+				effectObj[effect[i].name] = effect[i];
 				
 			}			
 		}					
@@ -57,8 +56,7 @@ public class EnvObjectAnimationController : MonoBehaviour {
 					effectType = GameController.envObjDataInfo[this.gameObject.name][animationName].envAnimationBundleParticleDataInfo[i].particleName;
 					
 					
-					// Starting a coroutine by string passes i to a method that takes no parameter.
-					StartCoroutine("playParticles", i);
+					StartCoroutine(playParticles());
 				}
 			}
 		}		
@@ -79,11 +77,11 @@ public class EnvObjectAnimationController : MonoBehaviour {
 	}
 	
 	public IEnumerator playParticles(){
-		// startFrame and duration are waited on as seconds rather than frames.
-		yield return new WaitForSeconds(pstartFrame);		
+		// startFrame and duration are frames at 30 fps, as in AnimationController.
+		yield return new WaitForSeconds(pstartFrame / 30f);		
 		effectObj[effectType].emit = true;
 		
-		yield return new WaitForSeconds(pduration);
+		yield return new WaitForSeconds(pduration / 30f);
 		effectObj[effectType].emit = false;
 		
 	}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class LoadScene {
+	
+	public static void LoadLevel(string sceneName){
+		Application.LoadLevel(sceneName);
+	}
+	
+}

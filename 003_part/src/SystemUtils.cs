@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SystemUtils {
+	
+	public static string DocumentDirectory () {
+		return Application.persistentDataPath + "/";
+	}
+}
