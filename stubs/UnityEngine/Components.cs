@@ -55,6 +55,7 @@ namespace UnityEngine {
 		public Transform parent {
 			get { return par; }
 			set {
+				if (value == par) return;
 				Vector3 p = position, s = lossyScale, e = eulerAngles;
 				par?.kids.Remove(this);
 				par = value;

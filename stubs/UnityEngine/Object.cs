@@ -23,6 +23,7 @@ namespace UnityEngine {
 		public static void DestroyImmediate(Object o) {
 			if (!o) return;
 			if (o is GameObject g) g.Kill();
+			else if (o is Transform) Debug.LogError("Can't destroy Transform component of '" + o.name + "'.");
 			else if (o is Component c) { c.Kill(); c.go.comps.Remove(c); }
 			else o.dead = true;
 		}
@@ -92,7 +93,7 @@ namespace UnityEngine {
 				foreach (var e in l) c.Add(Map(e, map, depth));
 				return c;
 			}
-			if (v == null || depth > 6 || !t.IsClass || !t.IsSerializable || v is Delegate || t.Assembly == typeof(object).Assembly) return v;
+			if (v == null || depth > 6 || !t.IsClass || !t.IsSerializable || v is Delegate || t.Namespace != null && t.Namespace.StartsWith("System")) return v;
 			v = shallow.Invoke(v, null);
 			Remap(v, map, depth + 1);
 			return v;
