@@ -391,6 +391,7 @@ public class MainSceneController : MonoBehaviour {
 			GameController.setCoins(dailyBonusCoins);
 			bonus = dailyBonusCoins;
 		}
+		updateCoinDisplay();
 		
 		
 		//show popup
