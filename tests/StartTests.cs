@@ -1,0 +1,17 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class StartTests : GameTest
+{
+	[Fact]
+	public void StartLoadsDataAndSaveThenMainSceneWithMusic()
+	{
+		Assert.Contains("no save data", BootLog);
+		Assert.Contains("* music music_main", BootLog);
+		Assert.Equal("mainScene", Application.loadedLevelName);
+		Assert.Equal(6, GameController.magicItemInfo.Count);
+		Assert.Equal(100, GameController.inAppPurchaseInfo["0.99"]);
+		Assert.Equal(200, XMLSerializer.DeserializeObject<SaveData>(Path.Combine(Dir, "savedata.xml")).coins);
+	}
+}
