@@ -423,6 +423,8 @@ public class MainSceneController : MonoBehaviour {
 	 			}else{
 	 				earnFreePetPointBtn.SetActiveRecursively(false);	
 	 			}
+				// The switches may arrive after the main view opened, so the banner follows them.
+				if(mainSceneState==MainSceneState.Normal) showAD();
 				break;	
 		}
 	}

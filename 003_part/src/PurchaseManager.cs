@@ -29,6 +29,7 @@ public class PurchaseManager : MonoBehaviour {
     private bool _isInit = false;
 
     public void clickedIcon(PurchaseBtn pb) {
+        purchaseStart();
         switch (pb) {
             case PurchaseBtn.Product0:
                 purchaseProduct(0);
