@@ -90,6 +90,8 @@ public class AnimationDataSource : MonoBehaviour
 					
 					tempAni.clip = BADInfo.clip;
 					tempAni.order = BADInfo.order;
+					tempAni.needHideObject = BADInfo.needHideObject;
+					tempAni.useCallBack = BADInfo.useCallBack;
 						
 					// The literal "none" marks a bundle without particles; particlesName then
 					// stays null, and AnimationController plays the object clip instead.
