@@ -37,7 +37,7 @@ public class ShowTests : PlayTest
 			Assert.True(Saw("* sound curtain_tap1"));
 			Assert.True(Saw("* sound curtain_tap0"));
 			Assert.True(Shown("TapText"));
-			Assert.Empty(Clips("Pet").Where(c => c.StartsWith("show")));
+			Assert.DoesNotContain(Clips("Pet"), c => c.StartsWith("show"));
 			Play("tap Curtain", "wait 1.5");
 			Assert.Equal(2, Host.Log.Count(l => l.StartsWith("* sound curtain_tap")));
 			Assert.False(Shown("TapText"));
