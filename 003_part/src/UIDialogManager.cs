@@ -23,7 +23,7 @@ public class UIDialogManager : MonoBehaviour {
 	/// Shows the dialog whose index is dt and hides every other; HideAll hides them all.
 	/// </summary>
 	public void dialogDisplay(DialogType dt){
-		if(_isDialogDisplaying == null || _isDialogDisplaying.Length != dialogInfo.Length){
+		if(_isDialogDisplaying == null){
 			init();
 		}
 		

@@ -76,8 +76,6 @@ public static class TapjoyAndroid
 
 	public static void spendTapPoints(int points) { TapjoyManager.Points(-points, false); }
 
-	public static void awardTapPoints(int points) { TapjoyManager.Points(points, false); }
-
 	public static void actionComplete(string actionId) { Debug.Log("tapjoy: action complete " + actionId); }
 
 	public static void enablePaidAppWithActionID(string actionId) { Debug.Log("tapjoy: paid app action " + actionId); }

@@ -1,6 +1,5 @@
 // Stand-in of the Unity engine: Component, Behaviour, Transform, Renderer, Material, TextMesh, ParticleEmitter.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine {
@@ -10,7 +9,6 @@ namespace UnityEngine {
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
-		public bool CompareTag(string tag) { return go.tag == tag; }
 		public Renderer renderer { get { return go.renderer; } }
 		public Animation animation { get { return go.animation; } }
 		public Camera camera { get { return go.camera; } }
@@ -34,7 +32,7 @@ namespace UnityEngine {
 		internal virtual void Toggled() { }
 	}
 
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		internal Transform par;
 		internal List<Transform> kids = new List<Transform>();
 		Vector3 le;
@@ -50,7 +48,6 @@ namespace UnityEngine {
 			get { return Wrap(par == null ? le : par.eulerAngles + le); }
 			set { le = par == null ? value : value - par.eulerAngles; }
 		}
-		public Quaternion localRotation { get { return Quaternion.Euler(localEulerAngles); } set { le = value.eulerAngles; } }
 		public Quaternion rotation { get { return Quaternion.Euler(eulerAngles); } set { eulerAngles = value.eulerAngles; } }
 		public Transform parent {
 			get { return par; }
@@ -65,14 +62,11 @@ namespace UnityEngine {
 			}
 		}
 		public Transform root { get { return par == null ? this : par.root; } }
-		public int childCount { get { return kids.Count; } }
-		public Transform GetChild(int index) { return kids[index]; }
 		public Transform Find(string name) {
 			var t = this;
 			foreach (var p in name.Split('/')) if ((t = t.kids.Find(k => k.name == p)) == null) return null;
 			return t;
 		}
-		public IEnumerator GetEnumerator() { return kids.ToArray().GetEnumerator(); }
 		public void Rotate(Vector3 eulerAngles) { le += eulerAngles; }
 		public void Rotate(Vector3 axis, float angle) { le += axis * angle; }
 		static Vector3 Div(Vector3 a, Vector3 b) { return new Vector3(a.x / b.x, a.y / b.y, a.z / b.z); }
@@ -82,9 +76,8 @@ namespace UnityEngine {
 
 	public class Material : Object {
 		public Texture mainTexture;
-		public Color color = Color.white;
 		public Material() { }
-		public Material(Material source) { name = source.name; mainTexture = source.mainTexture; color = source.color; }
+		public Material(Material source) { name = source.name; mainTexture = source.mainTexture; }
 	}
 
 	public class Renderer : Component {
@@ -94,7 +87,6 @@ namespace UnityEngine {
 		void Inst() { if (!inst) { inst = true; m = Array.ConvertAll(m, x => x == null ? null : new Material(x) { name = x.name + " (Instance)" }); } }
 		public Material[] materials { get { Inst(); return m; } set { m = value; inst = true; } }
 		public Material material { get { Inst(); return m[0]; } set { Inst(); m[0] = value; } }
-		public Material sharedMaterial { get { return m[0]; } set { m[0] = value; } }
 		internal override void Fresh() { m = (Material[])m.Clone(); inst = false; }
 	}
 	public class MeshRenderer : Renderer { }

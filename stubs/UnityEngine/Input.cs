@@ -17,16 +17,12 @@ namespace UnityEngine {
 		public Vector2 deltaPosition { get; }
 		public TouchPhase phase { get; }
 		public float deltaTime { get { return Time.deltaTime; } }
-		public int tapCount { get { return 1; } }
 	}
 
 	public static class Input {
 		public static Touch[] touches { get { return (Touch[])Host.Touches.Clone(); } }
 		public static int touchCount { get { return Host.Touches.Length; } }
-		public static Touch GetTouch(int index) { return Host.Touches[index]; }
 		public static bool GetKeyUp(KeyCode key) { return Host.keysNow.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return Host.keysNow.Contains(key); }
-		public static bool GetKey(KeyCode key) { return Host.keysNow.Contains(key); }
 	}
 
 	public static class Screen {
@@ -40,6 +36,5 @@ namespace UnityEngine {
 		public static float time { get { return (float)t; } }
 		public static float deltaTime { get { return dt; } }
 		public static float realtimeSinceStartup { get { return (float)real; } }
-		public static int frameCount { get { return Host.Frame; } }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine: vectors, Quaternion (kept as Euler angles), Color, Rect, Mathf, Random.
+// Stand-in of the Unity engine: vectors, Quaternion (kept as Euler angles), Rect, Mathf, Random.
 using System;
 
 namespace UnityEngine {
@@ -59,19 +59,8 @@ namespace UnityEngine {
 	[Serializable]
 	public struct Quaternion {
 		Vector3 e;
-		public static Quaternion identity { get { return new Quaternion(); } }
-		public static Quaternion Euler(float x, float y, float z) { return new Quaternion { e = new Vector3(x, y, z) }; }
 		public static Quaternion Euler(Vector3 euler) { return new Quaternion { e = euler }; }
 		public Vector3 eulerAngles { get { return e; } set { e = value; } }
-	}
-
-	[Serializable]
-	public struct Color {
-		public float r, g, b, a;
-		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1) { }
-		public static Color white { get { return new Color(1, 1, 1); } }
-		public static Color black { get { return new Color(0, 0, 0); } }
 	}
 
 	[Serializable]
@@ -97,18 +86,13 @@ namespace UnityEngine {
 		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static int RoundToInt(float f) { return (int)Math.Round(f); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static bool Approximately(float a, float b) { return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), 1.1e-44f); }
 	}
 
 	public static class Random {
 		static System.Random r = new System.Random();
-		public static int seed { set { r = new System.Random(value); } }
 		public static int Range(int min, int max) { return max <= min ? min : r.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)r.NextDouble() * (max - min); }
-		public static float value { get { return (float)r.NextDouble(); } }
 	}
 }

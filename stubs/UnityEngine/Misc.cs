@@ -1,7 +1,6 @@
 // Stand-in of the Unity engine: Debug, Application, PlayerPrefs, SystemInfo, GUI, iPhoneKeyboard, attributes, enums.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
@@ -25,7 +24,6 @@ namespace UnityEngine {
 		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static bool isEditor { get { return false; } }
 		public static string persistentDataPath { get { Directory.CreateDirectory(p); return p; } set { p = value; } }
-		public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
 		public static string loadedLevelName { get; internal set; } = "";
 		public static void OpenURL(string url) { Host.Show("url " + url); }
 		public static void LoadLevel(string name) { Host.LoadLevel(name); }
@@ -49,13 +47,7 @@ namespace UnityEngine {
 		static string Get(string key, char type) { return D.TryGetValue(key, out var v) && v[0] == type ? v.Substring(1) : null; }
 		static void Set(string key, string v) { D[key] = v; Save(); }
 		public static int GetInt(string key, int defaultValue = 0) { var v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v); }
-		public static float GetFloat(string key, float defaultValue = 0) { var v = Get(key, 'f'); return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture); }
-		public static string GetString(string key, string defaultValue = "") { return Get(key, 's') ?? defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, "i" + value); }
-		public static void SetFloat(string key, float value) { Set(key, "f" + value.ToString("R", CultureInfo.InvariantCulture)); }
-		public static void SetString(string key, string value) { Set(key, "s" + value); }
-		public static bool HasKey(string key) { return D.ContainsKey(key); }
-		public static void DeleteAll() { D.Clear(); Save(); }
 		public static void Save() {
 			var l = new List<string>();
 			foreach (var kv in D) l.Add(Uri.EscapeDataString(kv.Key) + "\t" + Uri.EscapeDataString(kv.Value));
@@ -76,7 +68,6 @@ namespace UnityEngine {
 			Host.clicksNow.RemoveAt(i);
 			return true;
 		}
-		public static void Label(Rect position, string text) { }
 	}
 
 	public class iPhoneKeyboard {
@@ -87,18 +78,5 @@ namespace UnityEngine {
 	public sealed class ContextMenu : Attribute {
 		public string menuItem;
 		public ContextMenu(string itemName) { menuItem = itemName; }
-	}
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute {
-		public Type m_Type0;
-		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-	}
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class AddComponentMenu : Attribute {
-		public AddComponentMenu(string menuName) { }
 	}
 }

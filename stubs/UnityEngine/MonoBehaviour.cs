@@ -13,7 +13,6 @@ namespace UnityEngine {
 	public sealed class Coroutine : YieldInstruction {
 		internal MonoBehaviour mb;
 		internal IEnumerator e;
-		internal string n;
 		internal bool done;
 		internal int ran;
 		internal double at;
@@ -65,23 +64,20 @@ namespace UnityEngine {
 		}
 		internal override void Fresh() { awoken = started = false; }
 
-		public static void print(object message) { Debug.Log(message); }
-
-		public Coroutine StartCoroutine(IEnumerator routine) { return Begin(routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Begin(routine); }
 		public Coroutine StartCoroutine(string methodName) { return Named(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value) { return Named(methodName, new[] { value }); }
 		Coroutine Named(string n, object[] a) {
 			var m = Method(GetType(), n, a == null ? 0 : 1);
 			if (m == null) { Debug.LogError("Coroutine '" + n + "' couldn't be started!"); return null; }
-			return Run(m, a) is IEnumerator e ? Begin(e, n) : null;
+			return Run(m, a) is IEnumerator e ? Begin(e) : null;
 		}
-		Coroutine Begin(IEnumerator e, string n) {
-			var c = new Coroutine { mb = this, e = e, n = n };
+		Coroutine Begin(IEnumerator e) {
+			var c = new Coroutine { mb = this, e = e };
 			Host.routines.Add(c);
 			c.Next();
 			return c;
 		}
-		public void StopCoroutine(string methodName) { foreach (var c in Host.routines) if (c.mb == this && c.n == methodName) c.done = true; }
 		public void StopAllCoroutines() { foreach (var c in Host.routines) if (c.mb == this) c.done = true; }
 
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0); }

@@ -16,8 +16,6 @@ namespace UnityEngine {
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 		public string url, error;
 		public byte[] bytes = new byte[0];
-		public bool isDone = true;
-		public float progress = 1;
 		public WWW(string url) : this(url, null) { }
 		public WWW(string url, WWWForm form) {
 			this.url = url;

@@ -39,7 +39,6 @@ namespace UnityEngine {
 			}
 			return l.ToArray();
 		}
-		public static Object FindObjectOfType(Type t) { var a = FindObjectsOfType(t); return a.Length > 0 ? a[0] : null; }
 
 		public static Object Instantiate(Object o, Vector3 position, Quaternion rotation) {
 			var c = Instantiate(o);
