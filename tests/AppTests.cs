@@ -22,11 +22,9 @@ public class AppTests : GameTest
 	public void EscapeShowsTheEditionsQuitAlertAndCancelStays()
 	{
 		FreshMain();
-		DateTime first = GameController.currentSaveData.firstTimeGame;
 		Play("key Escape", "alert Cancel");
 		GameController.currentSaveData.firstTimeGame = DateTime.Now.AddDays(-4);
 		Play("key Escape", "alert Cancel");
-		GameController.currentSaveData.firstTimeGame = first;
 		CurrentPlatformSetting.currentAppPricing = AppPricing.PayApp;
 		Play("key Escape", "alert Cancel", "wait 0.5");
 		Assert.Equal(new[] {

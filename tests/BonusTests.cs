@@ -3,25 +3,9 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class BonusTests : GameTest, IDisposable
+public class BonusTests : GameTest
 {
 	static SaveData S { get { return GameController.currentSaveData; } }
-
-	readonly SaveData old;
-
-	public BonusTests()
-	{
-		GameController.saveAll();
-		old = Saved();
-	}
-
-	public new void Dispose()
-	{
-		GameController.currentSaveData = old;
-		GameController.ownedCoin = old.coins;
-		GameController.saveAll();
-		base.Dispose();
-	}
 
 	static int Gift(double days)
 	{
@@ -30,11 +14,6 @@ public class BonusTests : GameTest, IDisposable
 		S.lastGetGiftTime = DateTime.Now.AddHours(-25);
 		Play("wait 0.2");
 		return GameController.ownedCoin - coins;
-	}
-
-	static SaveData Saved()
-	{
-		return XMLSerializer.DeserializeObject<SaveData>(Path.Combine(Dir, "savedata.xml"));
 	}
 
 	[Fact]

@@ -16,6 +16,7 @@ public abstract class GameTest : IDisposable
 {
 	protected static string Url, Dir;
 	protected static List<string> BootLog;
+	protected readonly SaveData saved;
 
 	protected GameTest()
 	{
@@ -37,13 +38,24 @@ public abstract class GameTest : IDisposable
 		Application.platform = RuntimePlatform.Android;
 		CurrentPlatformSetting.currentPlatform = Platform.Android;
 		CurrentPlatformSetting.currentAppPricing = AppPricing.FreeApp;
+		GameController.saveAll();
+		saved = Saved();
 		Host.Log.Clear();
 		Host.Errors.Clear();
 	}
 
+	// The save as the test found it, then no error logged.
 	public void Dispose()
 	{
+		GameController.currentSaveData = saved;
+		GameController.ownedCoin = saved.coins;
+		GameController.saveAll();
 		Assert.Empty(Host.Errors);
+	}
+
+	protected static SaveData Saved()
+	{
+		return XMLSerializer.DeserializeObject<SaveData>(Path.Combine(Dir, "savedata.xml"));
 	}
 
 	protected static string NewDir()
@@ -51,18 +63,25 @@ public abstract class GameTest : IDisposable
 		return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pet-" + Guid.NewGuid().ToString("N"))).FullName;
 	}
 
-	// The main scene anew, left as the game leaves it (scene listeners removed), help pages seen, no gift due.
+	// The main scene anew, help pages seen, no gift due.
 	protected static MainSceneController FreshMain()
 	{
-		Delegate leave = (Delegate)typeof(ItemPageController).GetField("changeScene", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-		leave?.DynamicInvoke();
 		SaveData s = GameController.currentSaveData;
 		s.isFirstGameMode = s.isFirstItemPage = false;
 		s.lastGetGiftTime = DateTime.Now;
 		Time.timeScale = 1;
+		MainSceneController msc = ReloadMain();
+		Host.Log.Clear();
+		return msc;
+	}
+
+	// The main scene loaded again, left as the game leaves it (scene listeners removed).
+	protected static MainSceneController ReloadMain()
+	{
+		Delegate leave = (Delegate)typeof(ItemPageController).GetField("changeScene", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+		leave?.DynamicInvoke();
 		Host.LoadLevel("mainScene");
 		Host.Run(1.2f);
-		Host.Log.Clear();
 		return GameObject.FindWithTag("mainSceneController").GetComponent<MainSceneController>();
 	}
 

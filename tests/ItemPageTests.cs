@@ -22,7 +22,7 @@ public class ItemPageTests : PlayTest
 	public void PickedItemsArePaidCountedAndTheShowStageLoads()
 	{
 		SaveData s = GameController.currentSaveData;
-		int coins = s.coins, shows = s.playedMagicTimes;
+		int shows = s.playedMagicTimes;
 		try {
 			SetCoins(100);
 			OpenPage();
@@ -35,14 +35,12 @@ public class ItemPageTests : PlayTest
 			Assert.True(Shown("TapToRemove"));
 			Play("tap Confirm");
 			Assert.Equal(70, GameController.ownedCoin);
-			Assert.Equal(70, XMLSerializer.DeserializeObject<SaveData>(Dir + "/savedata.xml").coins);
+			Assert.Equal(70, Saved().coins);
 			Assert.Equal(shows + 1, s.playedMagicTimes);
 			Assert.Equal(new[] { "hat", "wand" }, GameController.selectedItem);
 			Assert.Equal("showStage", Application.loadedLevelName);
 		} finally {
 			GameController.resetShow();
-			s.playedMagicTimes = shows;
-			SetCoins(coins);
 			FreshMain();
 		}
 	}
@@ -119,54 +117,41 @@ public class ItemPageTests : PlayTest
 	[Fact]
 	public void TooFewCoinsWarnsThenOkGoesBackOrOnToPurchase()
 	{
-		int coins = GameController.currentSaveData.coins;
-		try {
-			SetCoins(5);
-			OpenPage();
-			Play("tap Item0", "tap Confirm");
-			Assert.Equal(MainSceneState.Warning, State());
-			Assert.True(Shown("PopUpNotEnoughMoney"));
-			Assert.Equal("You've not enough\nPet Points", Text("PopUpTitle"));
-			Assert.Equal(5, GameController.ownedCoin);
-			Play("tap OK");
-			Assert.Equal(MainSceneState.ItemPage, State());
-			Assert.False(Shown("PopUpDialog"));
-			Play("tap Confirm", "tap ToPurchase", "wait 1");
-			Assert.Equal(MainSceneState.Purchase, State());
-			Assert.Equal(new Vector3(0, 0, -2), GameObject.Find("PurchaseDialog").transform.localPosition);
-			Assert.Equal("mainScene", Application.loadedLevelName);
-			Assert.Empty(GameController.selectedItem);
-		} finally {
-			SetCoins(coins);
-		}
+		SetCoins(5);
+		OpenPage();
+		Play("tap Item0", "tap Confirm");
+		Assert.Equal(MainSceneState.Warning, State());
+		Assert.True(Shown("PopUpNotEnoughMoney"));
+		Assert.Equal("You've not enough\nPet Points", Text("PopUpTitle"));
+		Assert.Equal(5, GameController.ownedCoin);
+		Play("tap OK");
+		Assert.Equal(MainSceneState.ItemPage, State());
+		Assert.False(Shown("PopUpDialog"));
+		Play("tap Confirm", "tap ToPurchase", "wait 1");
+		Assert.Equal(MainSceneState.Purchase, State());
+		Assert.Equal(new Vector3(0, 0, -2), GameObject.Find("PurchaseDialog").transform.localPosition);
+		Assert.Equal("mainScene", Application.loadedLevelName);
+		Assert.Empty(GameController.selectedItem);
 	}
 
 	[Fact]
 	public void CoinsNeverGoBelowZeroAndThePaidEditionNeverChangesThem()
 	{
-		int coins = GameController.currentSaveData.coins;
-		try {
-			SetCoins(50);
-			Assert.False(GameController.setCoins(-51));
-			Assert.Equal(50, GameController.ownedCoin);
-			Assert.True(GameController.setCoins(-50));
-			Assert.Equal(0, GameController.currentSaveData.coins);
-			Assert.Equal(0, XMLSerializer.DeserializeObject<SaveData>(Dir + "/savedata.xml").coins);
-			CurrentPlatformSetting.currentAppPricing = AppPricing.PayApp;
-			Assert.True(GameController.setCoins(-10));
-			Assert.True(GameController.setCoins(10));
-			Assert.Equal(0, GameController.ownedCoin);
-		} finally {
-			CurrentPlatformSetting.currentAppPricing = AppPricing.FreeApp;
-			SetCoins(coins);
-		}
+		SetCoins(50);
+		Assert.False(GameController.setCoins(-51));
+		Assert.Equal(50, GameController.ownedCoin);
+		Assert.True(GameController.setCoins(-50));
+		Assert.Equal(0, GameController.currentSaveData.coins);
+		Assert.Equal(0, Saved().coins);
+		CurrentPlatformSetting.currentAppPricing = AppPricing.PayApp;
+		Assert.True(GameController.setCoins(-10));
+		Assert.True(GameController.setCoins(10));
+		Assert.Equal(0, GameController.ownedCoin);
 	}
 
 	[Fact]
 	public void PaidEditionShowsNoPricesAndTakesNoCoins()
 	{
-		SaveData s = GameController.currentSaveData;
-		int coins = s.coins, shows = s.playedMagicTimes;
 		try {
 			CurrentPlatformSetting.currentAppPricing = AppPricing.PayApp;
 			SetCoins(0);
@@ -181,8 +166,6 @@ public class ItemPageTests : PlayTest
 		} finally {
 			CurrentPlatformSetting.currentAppPricing = AppPricing.FreeApp;
 			GameController.resetShow();
-			s.playedMagicTimes = shows;
-			SetCoins(coins);
 			FreshMain();
 		}
 	}
@@ -191,27 +174,18 @@ public class ItemPageTests : PlayTest
 	public void ShowsCompletePlayPerActionsPastTheirThresholds()
 	{
 		SaveData s = GameController.currentSaveData;
-		int shows = s.playedMagicTimes;
-		bool done = s.doneMagicShowPlayPerAction;
 		Func<int, string> run = n => string.Join(",", Enumerable.Range(0, n).Select(i => {
 			Host.Log.Clear();
 			GameController.haveMagicShow();
 			string l = Host.Log.FirstOrDefault(x => x.StartsWith("tapjoy: action complete "));
 			return l == null ? "-" : l.Substring(l.Length - 1);
 		}));
-		try {
-			s.playedMagicTimes = 0;
-			s.doneMagicShowPlayPerAction = false;
-			Assert.Equal("-,-,3,-,-", run(5));
-			Assert.True(s.doneMagicShowPlayPerAction);
-			CurrentPlatformSetting.currentAppPricing = AppPricing.PayApp;
-			s.playedMagicTimes = 0;
-			Assert.Equal("-,-,0,0,0,1,1,1,2,2", run(10));
-		} finally {
-			CurrentPlatformSetting.currentAppPricing = AppPricing.FreeApp;
-			s.playedMagicTimes = shows;
-			s.doneMagicShowPlayPerAction = done;
-			GameController.saveAll();
-		}
+		s.playedMagicTimes = 0;
+		s.doneMagicShowPlayPerAction = false;
+		Assert.Equal("-,-,3,-,-", run(5));
+		Assert.True(s.doneMagicShowPlayPerAction);
+		CurrentPlatformSetting.currentAppPricing = AppPricing.PayApp;
+		s.playedMagicTimes = 0;
+		Assert.Equal("-,-,0,0,0,1,1,1,2,2", run(10));
 	}
 }

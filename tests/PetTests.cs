@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -17,14 +16,6 @@ public abstract class PlayTest : GameTest
 	{
 		GameController.ownedCoin = GameController.currentSaveData.coins = coins;
 		GameController.saveAll();
-	}
-
-	protected static MainSceneController ReloadMain()
-	{
-		((Delegate)typeof(ItemPageController).GetField("changeScene", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))?.DynamicInvoke();
-		Host.LoadLevel("mainScene");
-		Host.Run(1.2f);
-		return GameObject.FindWithTag("mainSceneController").GetComponent<MainSceneController>();
 	}
 
 	protected static MainSceneState State()

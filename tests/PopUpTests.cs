@@ -52,7 +52,6 @@ public class PopUpTests : PlayTest
 			Assert.Equal(0, GameController.currentSaveData.coins);
 		} finally {
 			PlayerPrefs.SetInt("appStatusPanelControllerInited", inited);
-			SetCoins(coins);
 		}
 	}
 
@@ -60,22 +59,18 @@ public class PopUpTests : PlayTest
 	public void HelpPagesShowByThemselvesOnlyOnFirstUse()
 	{
 		SaveData s = GameController.currentSaveData;
-		try {
-			FreshMain();
-			s.isFirstGameMode = s.isFirstItemPage = true;
-			ReloadMain();
-			Assert.True(Shown("GameHelpPageAndroid"));
-			Assert.False(s.isFirstGameMode);
-			Play("tap CloseGameHelpPage", "tap ToItemPage", "wait 1");
-			Assert.True(Shown("ItemHelpPage"));
-			Assert.False(s.isFirstItemPage);
-			Play("tap CloseItemPageHelpPage", "tap ToGame", "wait 1", "tap ToItemPage", "wait 1");
-			Assert.False(Shown("ItemHelpPage"));
-			ReloadMain();
-			Assert.False(Shown("GameHelpPageAndroid"));
-		} finally {
-			s.isFirstGameMode = s.isFirstItemPage = false;
-		}
+		FreshMain();
+		s.isFirstGameMode = s.isFirstItemPage = true;
+		ReloadMain();
+		Assert.True(Shown("GameHelpPageAndroid"));
+		Assert.False(s.isFirstGameMode);
+		Play("tap CloseGameHelpPage", "tap ToItemPage", "wait 1");
+		Assert.True(Shown("ItemHelpPage"));
+		Assert.False(s.isFirstItemPage);
+		Play("tap CloseItemPageHelpPage", "tap ToGame", "wait 1", "tap ToItemPage", "wait 1");
+		Assert.False(Shown("ItemHelpPage"));
+		ReloadMain();
+		Assert.False(Shown("GameHelpPageAndroid"));
 	}
 
 	[Fact]

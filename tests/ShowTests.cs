@@ -4,12 +4,8 @@ using Xunit;
 
 public class ShowTests : PlayTest
 {
-	static int coins, shows;
-
 	static void ToStage()
 	{
-		coins = GameController.currentSaveData.coins;
-		shows = GameController.currentSaveData.playedMagicTimes;
 		SetCoins(200);
 		FreshMain();
 		Play("tap ToItemPage", "wait 1", "tap Item0", "tap Item1", "tap Confirm", "wait 1");
@@ -21,8 +17,6 @@ public class ShowTests : PlayTest
 	{
 		Time.timeScale = 1;
 		GameController.resetShow();
-		GameController.currentSaveData.playedMagicTimes = shows;
-		SetCoins(coins);
 		if (Application.loadedLevelName != "mainScene")
 			FreshMain();
 	}

@@ -12,6 +12,6 @@ public class StartTests : GameTest
 		Assert.Equal("mainScene", Application.loadedLevelName);
 		Assert.Equal(6, GameController.magicItemInfo.Count);
 		Assert.Equal(100, GameController.inAppPurchaseInfo["0.99"]);
-		Assert.Equal(200, XMLSerializer.DeserializeObject<SaveData>(Path.Combine(Dir, "savedata.xml")).coins);
+		Assert.Equal(200, Saved().coins);
 	}
 }

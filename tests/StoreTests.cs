@@ -4,25 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class StoreTests : GameTest, IDisposable
+public class StoreTests : GameTest
 {
-	readonly int coins;
-	readonly bool bought;
-
-	public StoreTests()
-	{
-		coins = GameController.ownedCoin;
-		bought = GameController.currentSaveData.isboughtAD;
-	}
-
-	public new void Dispose()
-	{
-		GameController.ownedCoin = GameController.currentSaveData.coins = coins;
-		GameController.currentSaveData.isboughtAD = bought;
-		GameController.saveAll();
-		base.Dispose();
-	}
-
 	static string[] Ids = CurrentPlatformSetting.productIds;
 
 	static int Count(string text)
@@ -38,7 +21,7 @@ public class StoreTests : GameTest, IDisposable
 		Assert.Equal(1, Count("billing: purchase " + Ids[1]));
 		Assert.True(Shown("CantConnectText"));
 		Assert.Equal(MainSceneState.PopUp, msc.mainSceneState);
-		Assert.Equal(coins, GameController.ownedCoin);
+		Assert.Equal(saved.coins, GameController.ownedCoin);
 		Play("tap OK", "wait 1");
 		Assert.False(Shown("CantConnectText"));
 		Assert.Equal(MainSceneState.Normal, msc.mainSceneState);
@@ -67,11 +50,11 @@ public class StoreTests : GameTest, IDisposable
 		IABAndroidManager.TestPurchaseSucceeded(Ids[2]);
 		Play("wait 1");
 		// the 4.99 pack gives 600 coins in PurchaseData.xml
-		Assert.Equal(coins + 600, GameController.ownedCoin);
-		Assert.Equal((coins + 600).ToString(), Text("CoinDisplay"));
+		Assert.Equal(saved.coins + 600, GameController.ownedCoin);
+		Assert.Equal((saved.coins + 600).ToString(), Text("CoinDisplay"));
 		Assert.Equal("You've got", Text("PopUpTitle"));
 		Assert.Equal("600", Text("TapjoyPoints"));
-		Assert.True(XMLSerializer.DeserializeObject<SaveData>(Path.Combine(Dir, "savedata.xml")).isboughtAD);
+		Assert.True(Saved().isboughtAD);
 		Assert.True(Saw("* banner hidden"));
 		Play("tap OK", "wait 1");
 		Assert.Equal(MainSceneState.Normal, msc.mainSceneState);
@@ -88,7 +71,7 @@ public class StoreTests : GameTest, IDisposable
 		StoreKitManager.TestPurchaseSucceeded(Ids[4]);
 		Play("wait 1");
 		Assert.True(GameController.currentSaveData.isboughtAD);
-		Assert.Equal(coins, GameController.ownedCoin);
+		Assert.Equal(saved.coins, GameController.ownedCoin);
 		Assert.Equal(MainSceneState.Normal, msc.mainSceneState);
 		Assert.False(Saw("* banner shown"));
 	}
@@ -115,11 +98,11 @@ public class StoreTests : GameTest, IDisposable
 		Assert.True(Saw("* tapjoy offers"));
 		PluginHost.AwardTapPoints(25);
 		Play("wait 10");
-		Assert.Equal(coins + 25, GameController.ownedCoin);
+		Assert.Equal(saved.coins + 25, GameController.ownedCoin);
 		Assert.Equal("You've got", Text("PopUpTitle"));
 		Assert.Equal("25", Text("TapjoyPoints"));
 		Play("wait 10");
-		Assert.Equal(coins + 25, GameController.ownedCoin);
+		Assert.Equal(saved.coins + 25, GameController.ownedCoin);
 	}
 
 	[Fact]
@@ -143,7 +126,7 @@ public class StoreTests : GameTest, IDisposable
 		Play("click 10 50", "click 500 300", "wait 0.5");
 		Assert.True(Saw("* tapjoy offers"));
 		// 500 300: Award 20 Tap Points (right column, eighth row)
-		Assert.Equal(coins + 20, GameController.ownedCoin);
+		Assert.Equal(saved.coins + 20, GameController.ownedCoin);
 		Assert.Equal("20", Text("TapjoyPoints"));
 		Play("click 10 220");
 		Assert.True(Saw("warning: receiveTapPointsFailed"));
