@@ -63,9 +63,10 @@ public class BonusTests : GameTest
 	public void RatingOnIosGives60Coins()
 	{
 		string dir = NewDir();
-		string output = RunPlayer(dir, "alert Rate\nquit\n", "ios");
+		string output = RunPlayer(dir, "alert Rate\nscreen\nquit\n", "ios");
 		Assert.Contains("* alert Rate My Pet", output);
 		Assert.Contains("* url itms-apps://", output);
+		Assert.Contains("text CoinDisplay: 260", output);
 		Assert.Equal(260, XMLSerializer.DeserializeObject<SaveData>(Path.Combine(dir, "savedata.xml")).coins);
 	}
 

@@ -105,7 +105,9 @@ public class MoreGamesTests : GameTest
 	{
 		FreshMain();
 		DefaultAppDataGenerator gen = GameObject.Find("DefaultAppDataGenerator").GetComponent<DefaultAppDataGenerator>();
-		Play("menu DefaultAppDataGenerator createDefaultAppDataToDocuments", "menu DefaultAppDataGenerator 1. Get app data from XML");
+		Play("menu AppStatusPanelController Reset App Status Panel Inited");
+		Controller().fetchAppDataURL = "http://127.0.0.1:1/apps";
+		Play("tap MoreGame", "wait 1", "tap ClosePanel", "menu DefaultAppDataGenerator 1. Get app data from XML");
 		Assert.Equal("Puzzle Garden", gen.appDataFactor[0].appData.name);
 		Assert.Equal(3, gen.appDataFactor.Length);
 		Assert.True(gen.appDataFactor[1].thumbnail == null);

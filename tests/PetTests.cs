@@ -118,9 +118,9 @@ public class PetTests : PlayTest
 			return (cube.eulerAngles.z - z + 360) % 360;
 		};
 		Assert.Equal(30, turn(2), 2);
-		Play("menu Cube togglePauseRotation");
+		cube.GetComponent<CubeRotator>().togglePauseRotation();
 		Assert.Equal(0, turn(1), 3);
-		Play("menu Cube togglePauseRotation");
+		cube.GetComponent<CubeRotator>().togglePauseRotation();
 		Assert.Equal(15, turn(1), 2);
 		Assert.Equal(0, cube.eulerAngles.x);
 		Assert.Equal(0, cube.eulerAngles.y);

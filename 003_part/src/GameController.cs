@@ -520,6 +520,8 @@ public class GameController : MonoBehaviour {
 		{
 			FlurryController.LogEvent("Rating - get coins");
 			setCoins(60);
+			GameObject mainScene = GameObject.FindWithTag("mainSceneController");
+			if(mainScene != null) mainScene.GetComponent<MainSceneController>().updateCoinDisplay();
 		}
 		
 	}

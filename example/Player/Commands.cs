@@ -113,9 +113,7 @@ public static class Commands
 		string item = a.Length > 1 ? a[1].Trim() : "";
 		BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 		foreach (MonoBehaviour b in g == null ? new MonoBehaviour[0] : g.GetComponentsInChildren<MonoBehaviour>().Where(b => b.gameObject == g)) {
-			MethodInfo[] ms = b.GetType().GetMethods(all);
-			MethodInfo m = ms.FirstOrDefault(x => x.GetCustomAttributes<ContextMenu>().Any(c => c.menuItem == item))
-				?? ms.FirstOrDefault(x => x.IsPublic && x.Name == item && x.GetParameters().Length == 0);
+			MethodInfo m = b.GetType().GetMethods(all).FirstOrDefault(x => x.GetCustomAttributes<ContextMenu>().Any(c => c.menuItem == item));
 			if (m == null)
 				continue;
 			try {
