@@ -26,6 +26,8 @@ public class MoreGamesTests : GameTest
 	public void PanelShowsTheAppsOpensThemAndClosesBack()
 	{
 		MainSceneController msc = FreshMain();
+		// a second controller wakes and removes itself; the first one still opens the panel
+		Object.Instantiate(Controller());
 		Play("tap MoreGame", "wait 1");
 		Assert.True(Shown("PanelTitle"));
 		Assert.Equal(4, Buttons().Length);

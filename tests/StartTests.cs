@@ -13,5 +13,9 @@ public class StartTests : GameTest
 		Assert.Equal(6, GameController.magicItemInfo.Count);
 		Assert.Equal(100, GameController.inAppPurchaseInfo["0.99"]);
 		Assert.Equal(200, Saved().coins);
+		// a copy of the controller, as a scene reload would bring, removes itself and keeps the first
+		GameController first = GameController.GetGameController();
+		Object.Instantiate(first);
+		Assert.Same(first, GameController.GetGameController());
 	}
 }

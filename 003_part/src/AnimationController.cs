@@ -184,12 +184,9 @@ public class AnimationController : MonoBehaviour
 		}
 		
 		// When cutting in, the previous clip's bundled objects are stopped and rewound, then
-		// hidden or sent OnBundleAnimationFinished. This runs once per current clip and not at all
-		// when none is current.
+		// hidden or sent OnBundleAnimationFinished, once.
 		if(!needCompleteAni)
 		{ 
-			for(int j = 0; j<currentPlayingClips.Count; j++)
-			{
 				if(checkBundleAnimation(preivousAnimation))
 				{
 					int len = animationDataSource.primaryAnimationSource[preivousAnimation].bundledAnimationSource.Length;
@@ -211,8 +208,6 @@ public class AnimationController : MonoBehaviour
 					}					
 					
 				}
-				
-			}
 			
 		}else{
 			
@@ -304,8 +299,8 @@ public class AnimationController : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Frame numbers assume 30 fps: start frame 15 waits 0.5 s. The end wait counts from emission
-	/// start, not from the call, so 15..45 emits for 1.5 s and stops at 2 s.
+	/// Frame numbers assume 30 fps: start frame 15 waits 0.5 s, so 15..45 emits for 1 s and
+	/// stops at 1.5 s.
 	/// </summary>
 	public IEnumerator playParticleAnimation(BundledAnimationSource bunAni)
 	{
@@ -313,7 +308,7 @@ public class AnimationController : MonoBehaviour
 		ParticleEmitter[] pe = bunAni.particlesName.gameObject.GetComponentsInChildren<ParticleEmitter>();
 		
 		float startTime = bunAni.particlesStartFrame / 30f;
-		float endTime = bunAni.particlesEndFrame / 30f;
+		float endTime = (bunAni.particlesEndFrame - bunAni.particlesStartFrame) / 30f;
 		
 		yield return new WaitForSeconds(startTime);
 		

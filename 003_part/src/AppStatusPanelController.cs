@@ -40,8 +40,7 @@ public class AppStatusPanelController : MonoBehaviour
 	{
 		DefaultThumbnail = defaultThumbnail;
 		
-		// Extra copies destroy themselves, though the lines below still point _Instance at the
-		// last one to wake.
+		// Extra copies destroy themselves and leave _Instance and the init flag as they are.
 		Object[] temp = GameObject.FindObjectsOfType(typeof(AppStatusPanelController));
 		
 		if(temp.Length > 1)
@@ -49,6 +48,7 @@ public class AppStatusPanelController : MonoBehaviour
 			Debug.Log("More than 1 App Status Panel Controller, delete self");
 			
 			GameObject.DestroyImmediate(gameObject);
+			return;
 		}
 		
 		_IsInited = false;
@@ -221,18 +221,17 @@ public class AppStatusPanelController : MonoBehaviour
 			// survive the next launch.
 			XMLSerializer.SerializeObject<AppData[]>(_appData, SystemUtils.DocumentDirectory() + defaultAppDataFilePath);
 			
-			_numItunesSearches ++;
-			
-			// The panel is rebuilt only after every search has a reply; a failed search never
-			// increments the count.
-			if(_numItunesSearches == _appData.Length)
-			{
-				showPanel();
-			}
-			
 		}else{
 			Debug.Log("Error searching itunes API: " + www.error);
 			_appDataThumbnailMaps.Add(_appData[index], defaultThumbnail);
+		}
+		
+		_numItunesSearches ++;
+		
+		// The panel is rebuilt once every search has ended, with a reply or an error.
+		if(_numItunesSearches == _appData.Length)
+		{
+			showPanel();
 		}
 	}
 	

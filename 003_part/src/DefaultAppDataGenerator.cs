@@ -69,12 +69,13 @@ public class DefaultAppDataGenerator : MonoBehaviour {
 	public void createDefaultAppDataToDocuments () {
 		string fileTarget = SystemUtils.DocumentDirectory() + defaultAppDataFilePath;
 		
-	 	FileStream filestream = File.Open(fileTarget, FileMode.Create);
+	 	using(FileStream filestream = File.Open(fileTarget, FileMode.Create)) {
 		
-		byte[] bytes = StringToUTF8ByteArray(defaultAppDataTemplate.text);
-		filestream.Write(bytes,0,bytes.Length);
+			byte[] bytes = StringToUTF8ByteArray(defaultAppDataTemplate.text);
+			filestream.Write(bytes,0,bytes.Length);
 		
-		filestream.Close();
+			filestream.Close();
+		}
 	}
 	
 	private static byte[] StringToUTF8ByteArray(string pXmlString)

@@ -49,14 +49,13 @@ public class EnvObjectAnimationController : MonoBehaviour {
 				
 				string particleName = GameController.envObjDataInfo[this.gameObject.name][animationName].envAnimationBundleParticleDataInfo[i].particleName;
 				if(effectObj.ContainsKey(particleName)){
-					// These fields are shared, so overlapping coroutines all read the values of
-					// the last match.
+					// Each coroutine gets this entry's values, so overlapping ones keep their own.
 					pstartFrame = GameController.envObjDataInfo[this.gameObject.name][animationName].envAnimationBundleParticleDataInfo[i].startFrame;
 					pduration = GameController.envObjDataInfo[this.gameObject.name][animationName].envAnimationBundleParticleDataInfo[i].duration;
 					effectType = GameController.envObjDataInfo[this.gameObject.name][animationName].envAnimationBundleParticleDataInfo[i].particleName;
 					
 					
-					StartCoroutine(playParticles());
+					StartCoroutine(playParticles(pstartFrame, pduration, effectType));
 				}
 			}
 		}		
@@ -76,7 +75,7 @@ public class EnvObjectAnimationController : MonoBehaviour {
 		playAnimation("play"+randomNum);
 	}
 	
-	public IEnumerator playParticles(){
+	public IEnumerator playParticles(int pstartFrame, int pduration, string effectType){
 		// startFrame and duration are frames at 30 fps, as in AnimationController.
 		yield return new WaitForSeconds(pstartFrame / 30f);		
 		effectObj[effectType].emit = true;

@@ -45,11 +45,10 @@ public class GameController : MonoBehaviour {
 		
 		UnityEngine.Object[] gameControllers = FindObjectsOfType(typeof(GameController));
 		
-		// This does not return after destroying, so the destroyed duplicate still becomes
-		// _GameController below.
 		if(gameControllers.Length > 1){
 			Debug.LogWarning("Multiplae Game Controller found. Delete redundancy");
 			DestroyImmediate(this.gameObject);
+			return;
 		}else{
 			DontDestroyOnLoad(this.gameObject);
 		}		

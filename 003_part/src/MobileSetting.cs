@@ -4,8 +4,8 @@ public class MobileSetting : MonoBehaviour {
 	
 	void Awake() {
 
-		// Locks the screen to portrait only; upside-down portrait and both landscapes are turned
-		// off.
+		// Locks the screen to portrait only; the on-screen keyboard turns to portrait only as well.
+		Screen.orientation = ScreenOrientation.Portrait;
 		iPhoneKeyboard.autorotateToPortrait = true;
 		iPhoneKeyboard.autorotateToPortraitUpsideDown = false;
 		iPhoneKeyboard.autorotateToLandscapeLeft = false;

@@ -163,7 +163,7 @@ public class StageController : MonoBehaviour {
 
     void OnApplicationPause(bool b) {
         if (b)    AudioController.PauseSoundEff();
-        else    AudioController.PlaySoundEff();
+        else if (!_isPopUp)    AudioController.PlaySoundEff();
     }
 
     #endregion

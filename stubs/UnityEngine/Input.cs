@@ -27,7 +27,10 @@ namespace UnityEngine {
 
 	public static class Screen {
 		public static int width = 640, height = 960;
+		public static ScreenOrientation orientation;
 	}
+
+	public enum ScreenOrientation { Unknown, Portrait }
 
 	public static class Time {
 		internal static double t, real;
