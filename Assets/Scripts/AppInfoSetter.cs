@@ -15,22 +15,13 @@ public enum Platform
 {
 	IPhone,
 	IPad,
-	Android,
-	iPhone = IPhone,
-	iOS = IPhone,
-	iOSTablet = IPad
+	Android
 }
 
 public enum AppPricing
 {
 	FreeApp,
-	PayApp,
-	FREE = FreeApp,
-	Pay = FreeApp,
-	GoldPrice = FreeApp,
-	Country = FreeApp,
-	FreePrice = PayApp,
-	World = PayApp
+	PayApp
 }
 
 public enum RemoteNotificationType

@@ -175,7 +175,7 @@ public class AppStatusPanel : MonoBehaviour
 	{
 		float scale = 1.0f;
 		
-		if(CurrentPlatformSetting.getCurrentPlatform() == Platform.iPhone && Screen.height > Screen.width)
+		if(CurrentPlatformSetting.getCurrentPlatform() == Platform.IPhone && Screen.height > Screen.width)
 		{
 			// Scales relative to a 2:3 portrait screen: 640x1136 gives about 0.845.
 			scale = (float)Screen.width / (float)Screen.height / 0.6666667f;

@@ -10,9 +10,9 @@ public class DefaultSaveData : MonoBehaviour {
     public static SaveData ResetSaveData() {
 
         SaveData tempSaveData = new SaveData();
-        if (CurrentPlatformSetting.currentAppPricing == AppPricing.Country)
+        if (CurrentPlatformSetting.currentAppPricing == AppPricing.FreeApp)
             tempSaveData.coins = 200;
-        else if (CurrentPlatformSetting.currentAppPricing == AppPricing.World)
+        else if (CurrentPlatformSetting.currentAppPricing == AppPricing.PayApp)
             tempSaveData.coins = 500;
         tempSaveData.canNotes = true;
         tempSaveData.startCountTime = System.DateTime.Now;

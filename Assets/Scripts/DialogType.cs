@@ -8,12 +8,10 @@ public enum DialogType
 	ItemPage,
 	GameDialog,
 	HideAll,
-	ItemPageDialog = ItemPage
 }
 
 public enum DialogMovementType
 {
 	MoveTo,
-	Hide,
-	SetActiveRecursively = Hide
+	Hide
 }

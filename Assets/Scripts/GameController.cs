@@ -286,7 +286,7 @@ public class GameController : MonoBehaviour {
 	//day change
 	private void getDailyGift () {
 		
-		if(CurrentPlatformSetting.currentAppPricing != AppPricing.FreePrice){
+		if(CurrentPlatformSetting.currentAppPricing != AppPricing.PayApp){
 			GameController.setCoins(30);//coin changed
 		}
 		
@@ -300,7 +300,7 @@ public class GameController : MonoBehaviour {
 		if(Input.GetKeyUp(KeyCode.Escape)){	
 			
 			
-			if(CurrentPlatformSetting.currentAppPricing == AppPricing.GoldPrice){
+			if(CurrentPlatformSetting.currentAppPricing == AppPricing.FreeApp){
 				
 				if(checkExtraBonus()){
 										
@@ -376,7 +376,7 @@ public class GameController : MonoBehaviour {
 	//set coin with integer (coins) , return a boolean value (can buy an item or not)
 	public static bool setCoins (int coins) {
 		
-		if(CurrentPlatformSetting.currentAppPricing != AppPricing.FreePrice){
+		if(CurrentPlatformSetting.currentAppPricing != AppPricing.PayApp){
 			
 			ownedCoin += coins;
 			if(ownedCoin < 0){
@@ -427,8 +427,8 @@ public class GameController : MonoBehaviour {
 	
 	public static void showAD () {
 			
-		// Ads appear only in the gold build and only if removal was not bought.
-		if(!currentSaveData.isboughtAD && CurrentPlatformSetting.currentAppPricing == AppPricing.GoldPrice){
+		// Ads appear only in the coin edition and only if removal was not bought.
+		if(!currentSaveData.isboughtAD && CurrentPlatformSetting.currentAppPricing == AppPricing.FreeApp){
 			AdController.showAD();
 		}
 	}
@@ -465,10 +465,10 @@ public class GameController : MonoBehaviour {
 		
 		FlurryController.LogEvent("Played Magic Show", "Magic Show", currentSaveData.playedMagicTimes.ToString());
 		
-		if(CurrentPlatformSetting.currentAppPricing == AppPricing.GoldPrice){
+		if(CurrentPlatformSetting.currentAppPricing == AppPricing.FreeApp){
 			
-			// Gold completes its action only once, guarded by the saved flag; other builds fire an
-			// action on every show past the thresholds.
+			// The coin edition completes its action only once, guarded by the saved flag; the paid
+			// edition fires an action on every show past the thresholds.
 			if(currentSaveData.playedMagicTimes>2 && !currentSaveData.doneMagicShowPlayPerAction){
 				TapjoyController.actionComplete(CurrentPlatformSetting.tapjoyPlayPerActionIDs[3]);
 				
@@ -515,7 +515,7 @@ public class GameController : MonoBehaviour {
 	}
 		
 	private void rated(){
-		if(CurrentPlatformSetting.currentAppPricing == AppPricing.GoldPrice)
+		if(CurrentPlatformSetting.currentAppPricing == AppPricing.FreeApp)
 		{
 			FlurryController.LogEvent("Rating - get coins");
 			setCoins(60);
@@ -529,7 +529,7 @@ public class GameController : MonoBehaviour {
 		
 		bool result = false;
 		
-		if(CurrentPlatformSetting.currentAppPricing == AppPricing.GoldPrice){
+		if(CurrentPlatformSetting.currentAppPricing == AppPricing.FreeApp){
 			
 			// True for the first three days after firstTimeGame, using local time.
 			if((DateTime.Now - currentSaveData.firstTimeGame).TotalDays < 3){

@@ -24,7 +24,7 @@ public class Initialization : MonoBehaviour {
 		TapjoyController.init(CurrentPlatformSetting.tapjoyID, CurrentPlatformSetting.tapjoySKey);
 		
 		if(CurrentPlatformSetting.currentPlatform == Platform.Android){
-			if(CurrentPlatformSetting.currentAppPricing == AppPricing.FreePrice){
+			if(CurrentPlatformSetting.currentAppPricing == AppPricing.PayApp){
 				TapjoyAndroid.enablePaidAppWithActionID(CurrentPlatformSetting.tapjoyPlayPerActionIDs[3]);//this method should be called after TapjoyAndroid.connect(); only after connecting, it could be called
 			}
 		}

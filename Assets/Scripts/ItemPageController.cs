@@ -122,7 +122,7 @@ public class ItemPageController : MonoBehaviour {
 				// Needs a texture named UI_item_ plus the item name, or the lookup throws.
 				ic.itemTexture.material.mainTexture=itemIconTexture[texture];
 				
-				if(CurrentPlatformSetting.currentAppPricing==AppPricing.Pay){
+				if(CurrentPlatformSetting.currentAppPricing==AppPricing.FreeApp){
 					ic.itemPrice.text=mi.itemPrice.ToString();
 				}else{
 					
@@ -184,7 +184,7 @@ public class ItemPageController : MonoBehaviour {
 						
 						ic.itemTexture.material.mainTexture=itemIconTexture[texture];
 						
-						if(CurrentPlatformSetting.currentAppPricing==AppPricing.Pay){
+						if(CurrentPlatformSetting.currentAppPricing==AppPricing.FreeApp){
 							ic.itemPrice.text=price.ToString();
 						}else{
 							
@@ -304,14 +304,14 @@ public class ItemPageController : MonoBehaviour {
 	}
 	
 	private void updateDisplayPrice(){
-		// In the free edition the total text stays at the 0 set on reset.
-		if(CurrentPlatformSetting.currentAppPricing==AppPricing.Pay)
+		// In the paid edition the total text stays at the 0 set on reset.
+		if(CurrentPlatformSetting.currentAppPricing==AppPricing.FreeApp)
 			totalCostText.text=totalSelectedItemPice.ToString();
 	}
 	
 	public void clickedConfirm(){
-		// The free edition never compares against owned coins.
-		if(GameController.ownedCoin < totalSelectedItemPice && CurrentPlatformSetting.currentAppPricing==AppPricing.Pay){
+		// The paid edition never compares against owned coins.
+		if(GameController.ownedCoin < totalSelectedItemPice && CurrentPlatformSetting.currentAppPricing==AppPricing.FreeApp){
 			
 			FlurryController.LogEvent("Item Page - not enough money to show");
 			
@@ -342,7 +342,7 @@ public class ItemPageController : MonoBehaviour {
 	}
 
 	private void payTheMoney(){
-		if(CurrentPlatformSetting.currentAppPricing==AppPricing.Pay){
+		if(CurrentPlatformSetting.currentAppPricing==AppPricing.FreeApp){
 			// Passes the negated total, for example -30 for a total of 30.
 			GameController.setCoins(-totalSelectedItemPice);
 			

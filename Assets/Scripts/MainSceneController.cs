@@ -79,7 +79,7 @@ public class MainSceneController : MonoBehaviour {
 			screenFingerManagerState(false);
 			camRotation(false);
 			
-			uiDialogManager.dialogDisplay(DialogType.ItemPageDialog);
+			uiDialogManager.dialogDisplay(DialogType.ItemPage);
 			
 			checkFirstTimeOpenItemPage();
 			
@@ -229,7 +229,7 @@ public class MainSceneController : MonoBehaviour {
 		
 		if(CurrentPlatformSetting.currentPlatform == Platform.Android){
 			
-			if(CurrentPlatformSetting.currentAppPricing == AppPricing.FREE)
+			if(CurrentPlatformSetting.currentAppPricing == AppPricing.FreeApp)
 				gameModeHelpPageAndroid.SetActiveRecursively(isOn);
 			else
 				gameModelHelpPageAndroidPayVer.SetActiveRecursively(isOn);
@@ -246,7 +246,7 @@ public class MainSceneController : MonoBehaviour {
 	
 	public void setItemHelpPage(bool isOn){
 		
-		if(CurrentPlatformSetting.currentAppPricing == AppPricing.FREE)
+		if(CurrentPlatformSetting.currentAppPricing == AppPricing.FreeApp)
 			itemPageHelpPage.SetActiveRecursively(isOn);
 		else
 			itemPageHelpPagePayVer.SetActiveRecursively(isOn);
@@ -321,7 +321,7 @@ public class MainSceneController : MonoBehaviour {
 	}
 	
 	void checkCanGetGift(){
-		if(CurrentPlatformSetting.currentAppPricing == AppPricing.FREE){
+		if(CurrentPlatformSetting.currentAppPricing == AppPricing.FreeApp){
 		
 			TimeSpan totalSec = System.DateTime.Now - GameController.currentSaveData.lastGetGiftTime;
 			

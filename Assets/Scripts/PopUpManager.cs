@@ -91,7 +91,7 @@ public class PopUpManager : MonoBehaviour {
 	private void dialogMovement(int i,bool isShow, iTween.EaseType it){
 		
 		switch(dialogInfo[i].dialogMovementType){
-			case DialogMovementType.SetActiveRecursively:
+			case DialogMovementType.Hide:
 				if(isShow){
 					dialogInfo[i].dialogObj.SetActiveRecursively(true);
 				}else{

@@ -153,7 +153,7 @@ public class PurchaseManager : MonoBehaviour {
 
     private void purchaseFailed(string error) {
         int retryTimes = 1;
-        if (CurrentPlatformSetting.getCurrentPlatform() == Platform.iOS || CurrentPlatformSetting.getCurrentPlatform() == Platform.iOSTablet) {
+        if (CurrentPlatformSetting.getCurrentPlatform() == Platform.IPhone || CurrentPlatformSetting.getCurrentPlatform() == Platform.IPad) {
             retryTimes = iOSRetryConnectTimes;
         } else if (CurrentPlatformSetting.getCurrentPlatform() == Platform.Android) {
             retryTimes = androidRetryConncetTimes;

@@ -44,7 +44,7 @@ public class UIDialogManager : MonoBehaviour {
 	private void dialogMovement(int i,bool isShow){
 		
 		switch(dialogInfo[i].dialogMovementType){
-			case DialogMovementType.SetActiveRecursively:
+			case DialogMovementType.Hide:
 				dialogInfo[i].dialogObj.SetActiveRecursively(isShow);
 				break;
 			case DialogMovementType.MoveTo:

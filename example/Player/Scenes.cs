@@ -238,7 +238,7 @@ public static class Scenes
 		GameObject pop = Make("PopUpDialog", null, 0, 0, -3);
 		PopUpDialog pud = ctrl.AddComponent<PopUpDialog>();
 		pum.popUpDialog = pud;
-		pum.dialogInfo = new[] { Dialog(buy, new Vector3(0, 0, -2), buy.transform.localPosition), Dialog(pop, Vector3.zero, Vector3.zero, DialogMovementType.SetActiveRecursively) };
+		pum.dialogInfo = new[] { Dialog(buy, new Vector3(0, 0, -2), buy.transform.localPosition), Dialog(pop, Vector3.zero, Vector3.zero, DialogMovementType.Hide) };
 		pud.mainSceneController = msc;
 		pud.titleText = Text("PopUpTitle", pop, 0, 1.6f, "");
 		pud.popUpTypeDialog = Enumerable.Range(0, 5).Select(i => Make("PopUp" + (PopUpType)i, pop)).ToArray();
