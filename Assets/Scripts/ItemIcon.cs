@@ -54,7 +54,7 @@ public class ItemIcon : GUI3D {
     void pressed() {
         iTween.ScaleTo(gameObject, iTween.Hash("x", _orgScale.x * ScaleRatio, "y", _orgScale.y * ScaleRatio,
                             "z", _orgScale.z * ScaleRatio, "time", duringTime));
-        AudioController.PlayOneShot(24);
+        AudioController.PlayOneShot(AudioClipRef.btnClick);
     }
 
     void handsUp() {

@@ -46,7 +46,7 @@ public class ItemPageBtnDetector : GUI3D {
     void pressed() {
         iTween.ScaleTo(gameObject, iTween.Hash("x", _orgScale.x * ScaleRatio, "y", _orgScale.y * ScaleRatio,
                             "z", _orgScale.z * ScaleRatio, "time", duringTime));
-        AudioController.PlayOneShot(24);
+        AudioController.PlayOneShot(AudioClipRef.btnClick);
     }
 
     void handsUp() {

@@ -94,7 +94,7 @@ public class PurchasePageButtonDetector : GUI3D {
     void pressed() {
         iTween.ScaleTo(gameObject, iTween.Hash("x", _orgScale.x * ScaleRatio, "y", _orgScale.y * ScaleRatio,
                             "z", _orgScale.z * ScaleRatio, "time", duringTime));
-        AudioController.PlayOneShot(24);
+        AudioController.PlayOneShot(AudioClipRef.btnClick);
     }
 
     void handsUp() {

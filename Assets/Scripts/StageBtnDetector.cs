@@ -17,7 +17,7 @@ public class StageBtnDetector : GUI3D {
 
         //prevent curtain sound effect
         if(stageBtn != StageBtn.Curtain) {
-            AudioController.PlayOneShot(24);
+            AudioController.PlayOneShot(AudioClipRef.btnClick);
         }
     }
 
