@@ -98,9 +98,9 @@ public class AnimationDataSource : MonoBehaviour
 					if(BADInfo.particlesName != "none")
 					{
 						string particlesK = BADInfo.particlesName;
-						// getAnimatioObj returns null for a name not in BundledAnimationsObject,
+						// getAnimationObj returns null for a name not in BundledAnimationsObject,
 						// and that null is stored as is.
-						tempAni.particlesName = bundledAnimationObject.getAnimatioObj(particlesK);
+						tempAni.particlesName = bundledAnimationObject.getAnimationObj(particlesK);
 						tempAni.particlesType = BADInfo.particlesType;
 						tempAni.particlesStartFrame = BADInfo.particlesStartFrame;
 						tempAni.particlesEndFrame = BADInfo.particlesEndFrame;	
@@ -111,7 +111,7 @@ public class AnimationDataSource : MonoBehaviour
 					if(BADInfo.bundledAnimationName != string.Empty)
 					{
 						string bakeyname = BADInfo.ObjectName;
-						tempAni.bundledAnimationObject = bundledAnimationObject.getAnimatioObj(bakeyname);
+						tempAni.bundledAnimationObject = bundledAnimationObject.getAnimationObj(bakeyname);
 						
 					}
 				

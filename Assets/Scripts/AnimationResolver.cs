@@ -228,7 +228,7 @@ public class AnimationResolver : MonoBehaviour
 	}
 	
 	
-	private void removeChangeScenetListeners()
+	private void removeChangeSceneListeners()
 	{
 		ItemPageController.changeScene -= new ItemPageController.ChangeScene_EventHandler(changeScene);
 	}
@@ -242,7 +242,7 @@ public class AnimationResolver : MonoBehaviour
 	{
 		removeAnimationControllerInitListeners();
 		removeAnimationListeners();
-		removeChangeScenetListeners();
+		removeChangeSceneListeners();
 	}
 	
 }

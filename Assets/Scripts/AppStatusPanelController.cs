@@ -264,7 +264,7 @@ public class AppStatusPanelController : MonoBehaviour
 		}
 		
 		appStatusPanel.init(_appData, _appDataThumbnailMaps);
-		SceneUtils.EnableOnlyThisFingerManger(fingerManager);
+		SceneUtils.EnableOnlyThisFingerManager(fingerManager);
 	}
 	
 	private void closePanel()

@@ -31,7 +31,7 @@ public class BundledAnimationsObject : MonoBehaviour
 	/// <summary>
 	/// Returns null for an unknown name instead of throwing.
 	/// </summary>
-	public GameObject getAnimatioObj(string objName)
+	public GameObject getAnimationObj(string objName)
 	{
 		GameObject obj= null;
 		

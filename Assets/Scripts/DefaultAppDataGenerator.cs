@@ -45,12 +45,12 @@ public class DefaultAppDataGenerator : MonoBehaviour {
 	[ContextMenu("2. Generate and REPLACE XML")]
 	public void genAndReplaceXML () {
 		
-		AppData[] ppData = new AppData[appDataFactor.Length];
+		AppData[] appData = new AppData[appDataFactor.Length];
 		
-		for (int i = 0; i < ppData.Length; i ++) {
+		for (int i = 0; i < appData.Length; i ++) {
 			
 			//assgin new AppData;
-			ppData[i] = appDataFactor[i].appData;
+			appData[i] = appDataFactor[i].appData;
 			if (appDataFactor[i].thumbnail) {
 				
 				//convert from texture2D to byte data
@@ -60,7 +60,7 @@ public class DefaultAppDataGenerator : MonoBehaviour {
 		}
 		
 		// Overwrites the existing file without keeping a backup.
-		XMLSerializer.SerializeObject(ppData, SystemUtils.DocumentDirectory()+defaultAppDataFilePath);
+		XMLSerializer.SerializeObject(appData, SystemUtils.DocumentDirectory()+defaultAppDataFilePath);
 	}
 	
 	/// <summary>

@@ -46,7 +46,7 @@ public class ItemPageController : MonoBehaviour {
 	public Vector3 scaleOffsetMultifier=new Vector3(1.2f, 1.2f, 1.2f);
 	public float scaleTime=0.5f;
 	
-	private Vector3 _orginalScale;
+	private Vector3 _originalScale;
 	
 	/// <summary>
 	/// The order matters. selectItem is allocated, the page count is set and the texture lookup is
@@ -69,14 +69,14 @@ public class ItemPageController : MonoBehaviour {
 	
 	private void initBtnData(){
 		// Read before any tween runs, so both the pulse and the reset use the resting scale.
-		_orginalScale=confirmBtn.transform.localScale;
+		_originalScale=confirmBtn.transform.localScale;
 		
-		_orgScaleHash=iTween.Hash("x", _orginalScale.x ,"y", _orginalScale.y ,"z", _orginalScale.z,
+		_orgScaleHash=iTween.Hash("x", _originalScale.x ,"y", _originalScale.y ,"z", _originalScale.z,
 			"time", scaleTime,
 			"ignoretimescale", true);
 		
 		
-		_scaleHash=iTween.Hash("x", _orginalScale.x*scaleOffsetMultifier.x ,"y", _orginalScale.y*scaleOffsetMultifier.y ,"z", _orginalScale.z*scaleOffsetMultifier.z,
+		_scaleHash=iTween.Hash("x", _originalScale.x*scaleOffsetMultifier.x ,"y", _originalScale.y*scaleOffsetMultifier.y ,"z", _originalScale.z*scaleOffsetMultifier.z,
 			"time", scaleTime,
 			"looptype", loopType,
 			"ignoretimescale", true);
@@ -275,8 +275,8 @@ public class ItemPageController : MonoBehaviour {
 		confirmBtnRenderer.material.mainTexture=itemIconTexture[textureName+tex];
 	}
 	
-	private void okBtnState(bool isBrounds){
-		if(isBrounds){
+	private void okBtnState(bool isOn){
+		if(isOn){
 			// Stopped first so a new scale tween does not run alongside the previous one.
 			iTween.Stop(confirmBtn, "ScaleTo");
 			iTween.ScaleTo( confirmBtn, _scaleHash);

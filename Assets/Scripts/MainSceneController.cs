@@ -177,7 +177,7 @@ public class MainSceneController : MonoBehaviour {
 		GameController.destroyAD();
 	}
 	
-	public void changeBackToPerviousState(){
+	public void changeBackToPreviousState(){
 		ChangeMainSceneState(perviousMainSceneState);
 	}
 	

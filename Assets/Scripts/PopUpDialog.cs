@@ -91,7 +91,7 @@ public class PopUpDialog : MonoBehaviour {
 				Debug.Log("click ok button");
 				popUpManager.popUpDisplay(PopUpDialogType.HideAll);
 				// Returns to ItemPage or Normal, whichever was stored last.
-				mainSceneController.changeBackToPerviousState();
+				mainSceneController.changeBackToPreviousState();
 				
 				_isClicked = true;
 				break;

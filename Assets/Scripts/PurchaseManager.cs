@@ -8,7 +8,7 @@ public class PurchaseManager : MonoBehaviour {
     public MainSceneController mainSceneController;
     public PopUpManager popUpManager;
 
-    private int androidRetryConncetTimes = 0;
+    private int androidRetryConnectTimes = 0;
 
     private int _retryInAppCount = 0;
 
@@ -53,7 +53,7 @@ public class PurchaseManager : MonoBehaviour {
             case PurchaseBtn.Cancel:
                 FlurryController.LogEvent("Main Scene - close purchase window");
                 popUpManager.popUpDisplay(PopUpDialogType.HideAll);
-                mainSceneController.changeBackToPerviousState();
+                mainSceneController.changeBackToPreviousState();
                 break;
             default:
                 break;
@@ -136,7 +136,7 @@ public class PurchaseManager : MonoBehaviour {
                     break;
                 case 4:
                     buyAd();
-                    mainSceneController.changeBackToPerviousState();
+                    mainSceneController.changeBackToPreviousState();
                     break;
                 default:
                     break;
@@ -156,7 +156,7 @@ public class PurchaseManager : MonoBehaviour {
         if (CurrentPlatformSetting.getCurrentPlatform() == Platform.IPhone || CurrentPlatformSetting.getCurrentPlatform() == Platform.IPad) {
             retryTimes = iOSRetryConnectTimes;
         } else if (CurrentPlatformSetting.getCurrentPlatform() == Platform.Android) {
-            retryTimes = androidRetryConncetTimes;
+            retryTimes = androidRetryConnectTimes;
         }
 
         if (_retryInAppCount < retryTimes) {
@@ -287,7 +287,7 @@ public class PurchaseManager : MonoBehaviour {
     private void tapPointsReceived(int count) {
         Debug.Log("tapPointsReceived: " + count);
         if (count > 0)
-            resovleTapjoy(count);
+            resolveTapjoy(count);
     }
 
 
@@ -304,7 +304,7 @@ public class PurchaseManager : MonoBehaviour {
         receiveTapPointsFailed();
     }
 
-    private void resovleTapjoy(int tapjoyPoint) {
+    private void resolveTapjoy(int tapjoyPoint) {
         addCoins(tapjoyPoint * pointToCoinsRatio);
         TapjoyController.spendTapPoints(tapjoyPoint);
     }

@@ -8,7 +8,7 @@ public class SceneUtils {
 	/// <summary>
 	/// Every other enabled finger manager is turned off and remembered for RestoreDisabledFingerManagers.
 	/// </summary>
-	public static void EnableOnlyThisFingerManger(FingerManager fm){
+	public static void EnableOnlyThisFingerManager(FingerManager fm){
 		foreach(FingerManager other in Object.FindObjectsOfType(typeof(FingerManager))){
 			if(other != fm && other.enabled){
 				other.enabled = false;
