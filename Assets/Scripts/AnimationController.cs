@@ -329,7 +329,7 @@ public class AnimationController : MonoBehaviour
 	
 	public void stopAnimation(string animationName)
 	{
-		animation.Stop(animationName.ToString());
+		animation.Stop(animationName);
 	}
 	
 	public void ChangeAnimationState(AnimationStates aniState)

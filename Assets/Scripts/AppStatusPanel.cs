@@ -144,9 +144,9 @@ public class AppStatusPanel : MonoBehaviour
 						// passes one unit, and positive deltas go back a page.
 						if(_previousTouchDelta > 1.0f)
 						{
-							_currentPage = (int)Mathf.Clamp(_currentPage - 1, 0, _maxPage);
+							_currentPage = Mathf.Clamp(_currentPage - 1, 0, _maxPage);
 						}else if(_previousTouchDelta < -1.0f){
-							_currentPage = (int)Mathf.Clamp(_currentPage + 1, 0, _maxPage);
+							_currentPage = Mathf.Clamp(_currentPage + 1, 0, _maxPage);
 						}
 					}
 					
@@ -178,7 +178,7 @@ public class AppStatusPanel : MonoBehaviour
 		if(CurrentPlatformSetting.getCurrentPlatform() == Platform.IPhone && Screen.height > Screen.width)
 		{
 			// Scales relative to a 2:3 portrait screen: 640x1136 gives about 0.845.
-			scale = (float)Screen.width / (float)Screen.height / 0.6666667f;
+			scale = (float)Screen.width / Screen.height / 0.6666667f;
 		}
 		
 		return scale;

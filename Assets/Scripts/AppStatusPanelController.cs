@@ -96,7 +96,7 @@ public class AppStatusPanelController : MonoBehaviour
 		}
 
 		// Reads the cached list first so the panel can show before the online fetch finishes.
-		_appData = (AppData[])XMLSerializer.DeserializeObject<AppData[]>(SystemUtils.DocumentDirectory() + defaultAppDataFilePath);
+		_appData = XMLSerializer.DeserializeObject<AppData[]>(SystemUtils.DocumentDirectory() + defaultAppDataFilePath);
 		
 		showPanel();
 		
@@ -131,7 +131,7 @@ public class AppStatusPanelController : MonoBehaviour
 			
 			// Replaces the list with fresh AppData objects, whose thumbnail map entries are added
 			// by the searches below.
-			_appData = (AppData[])XMLSerializer.DeserializeObject2<AppData[]>(www.text);
+			_appData = XMLSerializer.DeserializeObject2<AppData[]>(www.text);
 			
 			if(_appData != null)
 			{

@@ -80,9 +80,7 @@ public class DefaultAppDataGenerator : MonoBehaviour {
 	
 	private static byte[] StringToUTF8ByteArray(string pXmlString)
 	{
-	    UTF8Encoding encoding = new UTF8Encoding();
-	    byte[] byteArray = encoding.GetBytes(pXmlString);
-	    return byteArray;
+	    return new UTF8Encoding().GetBytes(pXmlString);
 	}
 	
 	[Serializable]

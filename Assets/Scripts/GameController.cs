@@ -248,9 +248,7 @@ public class GameController : MonoBehaviour {
 	
 	public static int getAnimationLength (string animationName) {	
 			
-		int length = animationDataInfo[animationName].animationLength;
-		
-		return length;
+		return animationDataInfo[animationName].animationLength;
 		
 	}
 	

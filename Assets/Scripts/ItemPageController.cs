@@ -96,7 +96,7 @@ public class ItemPageController : MonoBehaviour {
 
 		// For example, 10 items with 4 icons per page give 3 pages, and the last page shows 2
 		// items.
-		noOfMagicItemPage=Mathf.CeilToInt((float)numOfMagicItem/(float)itemIconNumInOnePage);
+		noOfMagicItemPage=Mathf.CeilToInt((float)numOfMagicItem/itemIconNumInOnePage);
 	}
 	private void initIconTexture(){
 		for (int i=0; i<iconTexture.Length; i++) {

@@ -85,7 +85,6 @@ public class StageController : MonoBehaviour {
     }
 
     public string checkShowName() {
-        string showAnimationName = string.Empty;
         string selectedItemName = string.Empty;
         selectedItem = GameController.checkSelectedItem();
         selectedItemName = selectedItem[0];
@@ -100,8 +99,7 @@ public class StageController : MonoBehaviour {
         MagicComboAnimation[] magicCombo = GameController.magicComboInfo[selectedItemName].magicComboAnimation;
         int tempQuantity = magicCombo.Length;
         int tempIndex = Random.Range(0, tempQuantity);
-        showAnimationName = magicCombo[tempIndex].animationClip;
-        return showAnimationName;
+        return magicCombo[tempIndex].animationClip;
     }
 
     public IEnumerator checkCloseCurtain(string showName) {
