@@ -73,8 +73,6 @@ public class DefaultAppDataGenerator : MonoBehaviour {
 		
 			byte[] bytes = StringToUTF8ByteArray(defaultAppDataTemplate.text);
 			filestream.Write(bytes,0,bytes.Length);
-		
-			filestream.Close();
 		}
 	}
 	

@@ -15,9 +15,6 @@ public class EnvObjectAnimationController : MonoBehaviour {
 	/// </summary>
 	public static Dictionary<string, ParticleEmitter> effectObj = new Dictionary<string, ParticleEmitter>();
 	
-	private int pstartFrame;
-	private int pduration;
-	private string effectType;	
 	
 	
 	public void Start(){
@@ -50,9 +47,9 @@ public class EnvObjectAnimationController : MonoBehaviour {
 				string particleName = GameController.envObjDataInfo[this.gameObject.name][animationName].envAnimationBundleParticleDataInfo[i].particleName;
 				if(effectObj.ContainsKey(particleName)){
 					// Each coroutine gets this entry's values, so overlapping ones keep their own.
-					pstartFrame = GameController.envObjDataInfo[this.gameObject.name][animationName].envAnimationBundleParticleDataInfo[i].startFrame;
-					pduration = GameController.envObjDataInfo[this.gameObject.name][animationName].envAnimationBundleParticleDataInfo[i].duration;
-					effectType = GameController.envObjDataInfo[this.gameObject.name][animationName].envAnimationBundleParticleDataInfo[i].particleName;
+					int pstartFrame = GameController.envObjDataInfo[this.gameObject.name][animationName].envAnimationBundleParticleDataInfo[i].startFrame;
+					int pduration = GameController.envObjDataInfo[this.gameObject.name][animationName].envAnimationBundleParticleDataInfo[i].duration;
+					string effectType = GameController.envObjDataInfo[this.gameObject.name][animationName].envAnimationBundleParticleDataInfo[i].particleName;
 					
 					
 					StartCoroutine(playParticles(pstartFrame, pduration, effectType));
